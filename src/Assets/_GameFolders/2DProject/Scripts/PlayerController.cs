@@ -53,6 +53,7 @@ public class PlayerController : MonoBehaviour
 
         if (rigi2.velocity.y <= -12f && onFall)
         {
+            onFall = false;
             Damage();
         }
     }
