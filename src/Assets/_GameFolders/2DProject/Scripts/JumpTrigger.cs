@@ -6,10 +6,10 @@ public class JumpTrigger : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D collision)
     {
-        player.GetComponent<PlayerController>().onGorund = true;
+        player.GetComponent<PlayerController>().onGround = true;
     }
     private void OnTriggerExit2D(Collider2D collision)
     {
-        player.GetComponent<PlayerController>().onGorund = false;
+        player.GetComponent<PlayerController>().onGround = false;
     }
 }

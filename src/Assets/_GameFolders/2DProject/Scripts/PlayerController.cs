@@ -10,7 +10,7 @@ public class PlayerController : MonoBehaviour
     [SerializeField] private float jumpSpeed;
 
     Rigidbody2D rigi2;
-    public bool onGorund;
+    public bool onGround;
     public bool onFall;
 
     Animator anime;
@@ -45,7 +45,7 @@ public class PlayerController : MonoBehaviour
             transform.rotation = Quaternion.Euler(0, 0, 0);
         }
 
-        if (Input.GetKeyDown(KeyCode.Space) && onGorund)
+        if (Input.GetKeyDown(KeyCode.Space) && onGround)
         {
             rigi2.velocity = new Vector2(rigi2.velocity.x, jumpSpeed);
             anime.SetTrigger("Jump");
